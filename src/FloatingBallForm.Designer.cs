@@ -38,11 +38,11 @@ namespace printtransfer
             this.buttonRefresh = new System.Windows.Forms.Button();
             this.notifyIcon1 = new System.Windows.Forms.NotifyIcon(this.components);
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.hideOrShowToolStripTextBox = new System.Windows.Forms.ToolStripTextBox();
-            this.refreshToolStripTextBox = new System.Windows.Forms.ToolStripTextBox();
-            this.openFilesToolStripTextBox = new System.Windows.Forms.ToolStripTextBox();
-            this.settingToolStripTextBox = new System.Windows.Forms.ToolStripTextBox();
-            this.exitToolStripTextBox = new System.Windows.Forms.ToolStripTextBox();
+            this.hideOrShowToolStripTextBox = new System.Windows.Forms.ToolStripMenuItem();
+            this.refreshToolStripTextBox = new System.Windows.Forms.ToolStripMenuItem();
+            this.openFilesToolStripTextBox = new System.Windows.Forms.ToolStripMenuItem();
+            this.settingToolStripTextBox = new System.Windows.Forms.ToolStripMenuItem();
+            this.exitToolStripTextBox = new System.Windows.Forms.ToolStripMenuItem();
             this.contextMenuStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -222,10 +222,10 @@ namespace printtransfer
         private System.Windows.Forms.ToolTip toolTip1;
         private System.Windows.Forms.NotifyIcon notifyIcon1;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
-        private System.Windows.Forms.ToolStripTextBox refreshToolStripTextBox;
-        private System.Windows.Forms.ToolStripTextBox openFilesToolStripTextBox;
-        private System.Windows.Forms.ToolStripTextBox settingToolStripTextBox;
-        private System.Windows.Forms.ToolStripTextBox exitToolStripTextBox;
-        private System.Windows.Forms.ToolStripTextBox hideOrShowToolStripTextBox;
+        private System.Windows.Forms.ToolStripMenuItem refreshToolStripTextBox;
+        private System.Windows.Forms.ToolStripMenuItem openFilesToolStripTextBox;
+        private System.Windows.Forms.ToolStripMenuItem settingToolStripTextBox;
+        private System.Windows.Forms.ToolStripMenuItem exitToolStripTextBox;
+        private System.Windows.Forms.ToolStripMenuItem hideOrShowToolStripTextBox;
     }
 }

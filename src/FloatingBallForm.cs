@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using COSXML.Transfer;
 using LiteDB;
 using Microsoft.Win32;
 using printtransfer.cos;
@@ -30,6 +29,7 @@ namespace printtransfer
         Timer timerBlink;
         bool isHighlighted;
         bool refreshing =false;
+        bool refreshAgain = false; // 刷新中又收到刷新请求，刷新完成后再刷新一次
         private FloatingBallForm()
         {
             InitializeComponent();
@@ -334,6 +334,7 @@ namespace printtransfer
             {
 
                 Console.WriteLine("刷新中。。。。。    return  ");
+                refreshAgain = true;
                 return;
             }
 
@@ -347,6 +348,11 @@ namespace printtransfer
                 }
 
                 refreshing = false;
+                if (refreshAgain)
+                {
+                    refreshAgain = false;
+                    RefreshFiles();
+                }
             }, (status, msg) =>
             {
                 refreshing = false;

@@ -1,14 +1,9 @@
 using COSXML;
 using COSXML.Auth;
-using COSXML.Network;
-using COSXML.Utils;
-using COSXML.Transfer;
 using Newtonsoft.Json;
 using System;
 using System.Threading.Tasks;
-using COSXML.Common;
 using printtransfer.utils;
-using COSXML.Model.Object;
 using printtransfer.http.bean;
 using printtransfer.http;
 

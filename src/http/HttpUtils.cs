@@ -25,7 +25,7 @@ namespace printtransfer.http
 
     internal class API
     {
-        public static String BASE_URL = "https://api.dranoro.example";
+        public static String BASE_URL = Environment.GetEnvironmentVariable("PRINTTRANSFER_BASE_URL") ?? "https://api.dranoro.example";
         public static String refreshtoken = BASE_URL + "/login/refreshtoken";
         public static String request_scan_login = BASE_URL + "/login/request_scan_login";
         public static String check_scan_login_status = BASE_URL + "/login/check_scan_login_status";
