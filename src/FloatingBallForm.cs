@@ -366,9 +366,9 @@ namespace printtransfer
         /// <returns></returns>
         private async Task CheckCacheAndSaveFilesAsync(List<MyFileInfo> data)
         {
-            try
+            foreach (var item in data)
             {
-                foreach (var item in data)
+                try
                 {
                     string file_url = item.file_url;
                     string file_name = item.file_name;
@@ -397,10 +397,10 @@ namespace printtransfer
 
                     }
                 }
-            }
-            catch (Exception e)
-            {
-               Console.WriteLine("Exception"+e.Message);
+                catch (Exception e)
+                {
+                   Console.WriteLine("Exception"+e.Message);
+                }
             }
           
            

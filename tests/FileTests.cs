@@ -15,6 +15,7 @@ namespace printtransfer.Tests
         {
             Ui.LogIn();
             string name = NewName("receive");
+            Ui.SendFile(new string('文', 90) + NewName(""), "a name too long for the disk fails alone");
             Ui.SendFile(name, "打印这一页");
             Ui.Refresh(FloatingBallForm.Instance);
             Assert.Equal("打印这一页", File.ReadAllText(Ui.SavedFile(name)));

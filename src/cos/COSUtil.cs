@@ -80,9 +80,9 @@ namespace printtransfer.cos
         }
 
 
-        public async override void Refresh()
+        public override void Refresh()
         {
-            var qcloudConfig = await RefreshCOSToken();
+            var qcloudConfig = RefreshCOSToken().Result;
             if (qcloudConfig != null)
             {
                 string tmpSecretId = AesUtil.Decrypt(qcloudConfig.tmpSecretId);

@@ -136,7 +136,7 @@ namespace printtransfer.http
                 {
 
                     //url的参数都带在r上
-                    string paramStr = generateParamsStr(_params, false);
+                    string paramStr = generateParamsStr(_params, true);
                     url = url + "?" + paramStr;
                     Console.WriteLine("doRequest \nGET 请求URL及参数 =  " + url);
 
@@ -154,7 +154,7 @@ namespace printtransfer.http
                 {
                     // 设置请求的超时时间和参数等
                     request.ContentType = "application/x-www-form-urlencoded";
-                    string paramStr = generateParamsStr(_params, false);
+                    string paramStr = generateParamsStr(_params, true);
 
                     Console.WriteLine("doRequest \nPOST 请求URL =  " + url + "\n参数：" + paramStr);
                     // 将请求参数转换为字节流
@@ -172,12 +172,14 @@ namespace printtransfer.http
 
                 }
 
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                 if (response != null)
                 {
                     if (response.StatusCode == HttpStatusCode.OK)
                     {
-                        string result = new StreamReader(response.GetResponseStream(), Encoding.UTF8).ReadToEnd();
+                        string result;
+                        using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                            result = reader.ReadToEnd();
                         Console.WriteLine("result = " + result);
                         if (result != null && result.Length > 0 && result.StartsWith("{"))
                         {
@@ -250,7 +252,7 @@ namespace printtransfer.http
             catch (WebException e)
             {
                 // 处理网络异常
-                HttpWebResponse httpResponse = e.Response as HttpWebResponse;
+                using (HttpWebResponse httpResponse = e.Response as HttpWebResponse)
                 if (httpResponse != null)
                 {
                     Console.WriteLine(string.Format("错误状态码: {0}", httpResponse.StatusCode));
