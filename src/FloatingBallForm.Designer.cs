@@ -38,11 +38,11 @@ namespace printtransfer
             this.buttonRefresh = new System.Windows.Forms.Button();
             this.notifyIcon1 = new System.Windows.Forms.NotifyIcon(this.components);
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.hideOrShowToolStripTextBox = new System.Windows.Forms.ToolStripMenuItem();
-            this.refreshToolStripTextBox = new System.Windows.Forms.ToolStripMenuItem();
-            this.openFilesToolStripTextBox = new System.Windows.Forms.ToolStripMenuItem();
-            this.settingToolStripTextBox = new System.Windows.Forms.ToolStripMenuItem();
-            this.exitToolStripTextBox = new System.Windows.Forms.ToolStripMenuItem();
+            this.hideOrShowToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.refreshToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.openFilesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.settingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contextMenuStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -132,53 +132,53 @@ namespace printtransfer
             // contextMenuStrip1
             // 
             this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.hideOrShowToolStripTextBox,
-            this.refreshToolStripTextBox,
-            this.openFilesToolStripTextBox,
-            this.settingToolStripTextBox,
-            this.exitToolStripTextBox});
+            this.hideOrShowToolStripMenuItem,
+            this.refreshToolStripMenuItem,
+            this.openFilesToolStripMenuItem,
+            this.settingsToolStripMenuItem,
+            this.exitToolStripMenuItem});
             this.contextMenuStrip1.Name = "contextMenuStrip1";
             this.contextMenuStrip1.Size = new System.Drawing.Size(161, 129);
             // 
-            // hideOrShowToolStripTextBox
+            // hideOrShowToolStripMenuItem
             // 
-            this.hideOrShowToolStripTextBox.Font = new System.Drawing.Font("Microsoft YaHei UI", 9F);
-            this.hideOrShowToolStripTextBox.Name = "hideOrShowToolStripTextBox";
-            this.hideOrShowToolStripTextBox.Size = new System.Drawing.Size(100, 23);
-            this.hideOrShowToolStripTextBox.Text = "恢复";
-            this.hideOrShowToolStripTextBox.ToolTipText = "恢复窗口";
+            this.hideOrShowToolStripMenuItem.Font = new System.Drawing.Font("Microsoft YaHei UI", 9F);
+            this.hideOrShowToolStripMenuItem.Name = "hideOrShowToolStripMenuItem";
+            this.hideOrShowToolStripMenuItem.Size = new System.Drawing.Size(100, 23);
+            this.hideOrShowToolStripMenuItem.Text = "恢复";
+            this.hideOrShowToolStripMenuItem.ToolTipText = "恢复窗口";
             // 
-            // refreshToolStripTextBox
+            // refreshToolStripMenuItem
             // 
-            this.refreshToolStripTextBox.Font = new System.Drawing.Font("Microsoft YaHei UI", 9F);
-            this.refreshToolStripTextBox.Name = "refreshToolStripTextBox";
-            this.refreshToolStripTextBox.Size = new System.Drawing.Size(100, 23);
-            this.refreshToolStripTextBox.Text = "刷新数据";
-            this.refreshToolStripTextBox.ToolTipText = "拉取远端数据";
+            this.refreshToolStripMenuItem.Font = new System.Drawing.Font("Microsoft YaHei UI", 9F);
+            this.refreshToolStripMenuItem.Name = "refreshToolStripMenuItem";
+            this.refreshToolStripMenuItem.Size = new System.Drawing.Size(100, 23);
+            this.refreshToolStripMenuItem.Text = "刷新数据";
+            this.refreshToolStripMenuItem.ToolTipText = "拉取远端数据";
             // 
-            // openFilesToolStripTextBox
+            // openFilesToolStripMenuItem
             // 
-            this.openFilesToolStripTextBox.Font = new System.Drawing.Font("Microsoft YaHei UI", 9F);
-            this.openFilesToolStripTextBox.Name = "openFilesToolStripTextBox";
-            this.openFilesToolStripTextBox.Size = new System.Drawing.Size(100, 23);
-            this.openFilesToolStripTextBox.Text = "打开目录";
-            this.openFilesToolStripTextBox.ToolTipText = "打开文件下载目录";
+            this.openFilesToolStripMenuItem.Font = new System.Drawing.Font("Microsoft YaHei UI", 9F);
+            this.openFilesToolStripMenuItem.Name = "openFilesToolStripMenuItem";
+            this.openFilesToolStripMenuItem.Size = new System.Drawing.Size(100, 23);
+            this.openFilesToolStripMenuItem.Text = "打开目录";
+            this.openFilesToolStripMenuItem.ToolTipText = "打开文件下载目录";
             // 
-            // settingToolStripTextBox
+            // settingsToolStripMenuItem
             // 
-            this.settingToolStripTextBox.Font = new System.Drawing.Font("Microsoft YaHei UI", 9F);
-            this.settingToolStripTextBox.Name = "settingToolStripTextBox";
-            this.settingToolStripTextBox.Size = new System.Drawing.Size(100, 23);
-            this.settingToolStripTextBox.Text = "设置";
-            this.settingToolStripTextBox.ToolTipText = "打开设置";
+            this.settingsToolStripMenuItem.Font = new System.Drawing.Font("Microsoft YaHei UI", 9F);
+            this.settingsToolStripMenuItem.Name = "settingsToolStripMenuItem";
+            this.settingsToolStripMenuItem.Size = new System.Drawing.Size(100, 23);
+            this.settingsToolStripMenuItem.Text = "设置";
+            this.settingsToolStripMenuItem.ToolTipText = "打开设置";
             // 
-            // exitToolStripTextBox
+            // exitToolStripMenuItem
             // 
-            this.exitToolStripTextBox.Font = new System.Drawing.Font("Microsoft YaHei UI", 9F);
-            this.exitToolStripTextBox.Name = "exitToolStripTextBox";
-            this.exitToolStripTextBox.Size = new System.Drawing.Size(100, 23);
-            this.exitToolStripTextBox.Text = "退出";
-            this.exitToolStripTextBox.ToolTipText = "退出程序";
+            this.exitToolStripMenuItem.Font = new System.Drawing.Font("Microsoft YaHei UI", 9F);
+            this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
+            this.exitToolStripMenuItem.Size = new System.Drawing.Size(100, 23);
+            this.exitToolStripMenuItem.Text = "退出";
+            this.exitToolStripMenuItem.ToolTipText = "退出程序";
             // 
             // FloatingBallForm
             // 
@@ -222,10 +222,10 @@ namespace printtransfer
         private System.Windows.Forms.ToolTip toolTip1;
         private System.Windows.Forms.NotifyIcon notifyIcon1;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
-        private System.Windows.Forms.ToolStripMenuItem refreshToolStripTextBox;
-        private System.Windows.Forms.ToolStripMenuItem openFilesToolStripTextBox;
-        private System.Windows.Forms.ToolStripMenuItem settingToolStripTextBox;
-        private System.Windows.Forms.ToolStripMenuItem exitToolStripTextBox;
-        private System.Windows.Forms.ToolStripMenuItem hideOrShowToolStripTextBox;
+        private System.Windows.Forms.ToolStripMenuItem refreshToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem openFilesToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem settingsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem hideOrShowToolStripMenuItem;
     }
 }

@@ -53,11 +53,11 @@ namespace printtransfer
             );
             _animStep = 0;
             _animTimer.Start();
-            hideOrShowToolStripTextBox.Click += hideOrShowToolStripMenuItem_Click;
-            refreshToolStripTextBox.Click += refreshToolStripMenuItem_Click;
-            openFilesToolStripTextBox.Click += openFilesToolStripMenuItem_Click;
-            settingToolStripTextBox.Click += settingsToolStripMenuItem_Click;
-            exitToolStripTextBox.Click += exitToolStripMenuItem_Click;
+            hideOrShowToolStripMenuItem.Click += hideOrShowToolStripMenuItem_Click;
+            refreshToolStripMenuItem.Click += refreshToolStripMenuItem_Click;
+            openFilesToolStripMenuItem.Click += openFilesToolStripMenuItem_Click;
+            settingsToolStripMenuItem.Click += settingsToolStripMenuItem_Click;
+            exitToolStripMenuItem.Click += exitToolStripMenuItem_Click;
 
 
 
@@ -243,12 +243,12 @@ namespace printtransfer
             Console.WriteLine("FloatingBallForm_VisibleChanged this.Visible = " + this.Visible);
             if (this.Visible)
             {
-                hideOrShowToolStripTextBox.Text = "隐藏悬浮窗";
+                hideOrShowToolStripMenuItem.Text = "隐藏悬浮窗";
                 
             }
             else
             {
-                hideOrShowToolStripTextBox.Text = "显示悬浮窗";
+                hideOrShowToolStripMenuItem.Text = "显示悬浮窗";
             }
         }  
         private void hideOrShowToolStripMenuItem_Click(object sender, EventArgs e)

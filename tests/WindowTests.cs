@@ -19,7 +19,7 @@ namespace printtransfer.Tests
             Assert.False(Ui.Run(() => form.Visible));
             Ui.Run(() => Ui.Call(form, "hideOrShowToolStripMenuItem_Click", null, EventArgs.Empty));
             Assert.True(Ui.Run(() => form.Visible));
-            Assert.Equal("隐藏悬浮窗", Ui.Run(() => Ui.Field<ToolStripMenuItem>(form, "hideOrShowToolStripTextBox").Text));
+            Assert.Equal("隐藏悬浮窗", Ui.Run(() => Ui.Field<ToolStripMenuItem>(form, "hideOrShowToolStripMenuItem").Text));
 
             Ui.Run(() => { form.Left = 0; Ui.Call(form, "FloatingBallForm_MouseUp", null, null); });
             Assert.Equal(screen.Width - form.Width - 10, Ui.Run(() => form.Left));
