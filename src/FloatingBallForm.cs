@@ -81,7 +81,7 @@ namespace printtransfer
 
     
 
-        private void HindeAllForm()
+        private void HideAllForm()
         {
             // 遍历所有打开的窗体
             foreach (var form in Application.OpenForms.Cast<Form>().ToList())
@@ -109,7 +109,7 @@ namespace printtransfer
         private void FloatingBallForm_Activated(object sender, EventArgs e)
         {
             MqttClient.RegisterMqttReceive(OnMqttReceived);
-            HindeAllForm();
+            HideAllForm();
 
             RefreshFiles();
         }
@@ -208,9 +208,9 @@ namespace printtransfer
         {
             if (e.Button == MouseButtons.Left)
             {
-                Point ponit = Control.MousePosition;
-                ponit.Offset(this.mouseOffset);
-                Location = ponit;
+                Point point = Control.MousePosition;
+                point.Offset(this.mouseOffset);
+                Location = point;
             }
         }
 

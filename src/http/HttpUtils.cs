@@ -13,9 +13,9 @@ namespace printtransfer.http
     public class ResultCode
     {
         //网络失败
-        public const int NET_WORK_ERROR = -1;
+        public const int NETWORK_ERROR = -1;
         //服务报错
-        public const int SEVICE_ERROR = -2;
+        public const int SERVICE_ERROR = -2;
         public const int STATUS_ERROR = 1;
         public const int NO_PERMISSION = 10003;
         public const int CODE_INVALID_TOKEN = 10004;
@@ -108,20 +108,20 @@ namespace printtransfer.http
         }
 
 
-        public void Get<T>(string url, Dictionary<string, string> _params, Action<T> onSuccsus, Action<int, string> onError)
+        public void Get<T>(string url, Dictionary<string, string> _params, Action<T> onSuccess, Action<int, string> onError)
         {
-            doRequest<T>(GET, url, _params, onSuccsus, onError);
+            doRequest<T>(GET, url, _params, onSuccess, onError);
         }
 
-        public void Post<T>(string url, Dictionary<string, string> _params, Action<T> onSuccsus, Action<int, string> onError)
+        public void Post<T>(string url, Dictionary<string, string> _params, Action<T> onSuccess, Action<int, string> onError)
         {
-            doRequest<T>(POST, url, _params, onSuccsus, onError);
+            doRequest<T>(POST, url, _params, onSuccess, onError);
 
         }
 
 
 
-        private void doRequest<T>(string method, string url, Dictionary<string, string> _params, Action<T> onSuccsus, Action<int, string> onError)
+        private void doRequest<T>(string method, string url, Dictionary<string, string> _params, Action<T> onSuccess, Action<int, string> onError)
         {
             string originalUrl = url;
             try
@@ -189,7 +189,7 @@ namespace printtransfer.http
                                 Console.WriteLine("成功 url = " + request.RequestUri + "\n result = " + result);
 
                                 //这里可以根据成功失败进行处理，如果调用者需要处理失败的情况，下面无法很好的处理data泛型不同的情况，所还是让外部统一处理
-                                onSuccsus?.Invoke(r.data);
+                                onSuccess?.Invoke(r.data);
 
                             }
                             else if (r.status == ResultCode.CODE_INVALID_TOKEN)
@@ -200,7 +200,7 @@ namespace printtransfer.http
                                 {
                                     Console.WriteLine("Token刷新成功 重新去请求");
                                     //刷新成功,去重新请求原来的数据
-                                    doRequest(method, originalUrl, _params, onSuccsus, onError);
+                                    doRequest(method, originalUrl, _params, onSuccess, onError);
                                 }, () =>
                                 {
 
@@ -232,21 +232,21 @@ namespace printtransfer.http
                         else
                         {
                             if (onError != null)
-                                onError(ResultCode.SEVICE_ERROR, "服务端报错，数返回失败");
+                                onError(ResultCode.SERVICE_ERROR, "服务端报错，数返回失败");
                         }
 
                     }
                     else
                     {
                         if (onError != null)
-                            onError(ResultCode.SEVICE_ERROR, "服务端报错，StatusCode = " + response.StatusCode);
+                            onError(ResultCode.SERVICE_ERROR, "服务端报错，StatusCode = " + response.StatusCode);
                     }
 
                 }
                 else
                 {
                     if (onError != null)
-                        onError(ResultCode.SEVICE_ERROR, "response==null");
+                        onError(ResultCode.SERVICE_ERROR, "response==null");
                 }
             }
             catch (WebException e)
@@ -260,21 +260,21 @@ namespace printtransfer.http
 
                 Console.WriteLine("请求失败: " + e.Message);
                 if (onError != null)
-                    onError(ResultCode.NET_WORK_ERROR, "客户端网络异常");
+                    onError(ResultCode.NETWORK_ERROR, "客户端网络异常");
             }
             catch (System.Exception e)
             {
                 // 处理网络异常
                 Console.WriteLine("发生异常: " + e.Message);
                 if (onError != null)
-                    onError(ResultCode.NET_WORK_ERROR, "客户端网络异常");
+                    onError(ResultCode.NETWORK_ERROR, "客户端网络异常");
             }
 
 
         }
 
         //刷新Token
-        private void goRefreshToken(Action onRefreshSuccsus, Action onRefreshError)
+        private void goRefreshToken(Action onRefreshSuccess, Action onRefreshError)
         {
             Console.WriteLine("goRefreshToken 开始刷新Token");
             Dictionary<string, string> ps = new Dictionary<string, string>();
@@ -285,8 +285,8 @@ namespace printtransfer.http
                SystemConfig.setAccessToken(data.access_token);
                SystemConfig.setRefreshToken(data.refresh_token);
                //传递刷新成功事件
-               if (onRefreshSuccsus != null)
-                   onRefreshSuccsus();
+               if (onRefreshSuccess != null)
+                   onRefreshSuccess();
 
            }, (int status, string msg) =>
            {
