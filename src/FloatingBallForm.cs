@@ -104,7 +104,7 @@ namespace printtransfer
         private void OnMqttReceived()
         {
             RefreshFiles();
-            ShowSimpleNotification("打印快传提示", $"您有新文件正在接收......");
+            ShowSimpleNotification("打印快传提示", "您有新文件正在接收......");
         }
         private void FloatingBallForm_Activated(object sender, EventArgs e)
         {
@@ -218,7 +218,6 @@ namespace printtransfer
         {
             // 获取屏幕尺寸
             int screenWidth = Screen.PrimaryScreen.Bounds.Width;
-            int screenHeight = Screen.PrimaryScreen.Bounds.Height;
             // 吸附到屏幕右侧
             this.Left = screenWidth - this.Width - 10;
         }
@@ -271,7 +270,7 @@ namespace printtransfer
             RefreshFiles();
             // 隐藏上下文菜单
             contextMenuStrip1.Hide();
-            ShowSimpleNotification("打印快传提示", $"文件已刷新完成，请点击查看");
+            ShowSimpleNotification("打印快传提示", "文件已刷新完成，请点击查看");
         }
 
         private void openFilesToolStripMenuItem_Click(object sender, EventArgs e)
@@ -325,7 +324,7 @@ namespace printtransfer
         private void buttonRefresh_Click(object sender, EventArgs e)
         {
             RefreshFiles();
-            ShowSimpleNotification("打印快传提示", $"文件已刷新完成，请点击查看");
+            ShowSimpleNotification("打印快传提示", "文件已刷新完成，请点击查看");
         }
 
         private async void RefreshFiles()
@@ -371,7 +370,6 @@ namespace printtransfer
                 try
                 {
                     string file_url = item.file_url;
-                    string file_name = item.file_name;
                     string cacheKey = GetFileCacheKey(file_url);
                     string cachePath = PathCacheStore.Instance.Get(cacheKey);
                     if (TextUtils.isEmpty(cachePath))

@@ -60,7 +60,7 @@ namespace printtransfer.cos
             preSignatureStruct.appid = "YOUR_APPID";
             preSignatureStruct.region = "ap-chengdu";
             preSignatureStruct.bucket = "YOUR_BUCKET";
-            preSignatureStruct.key = objkey_de; ;
+            preSignatureStruct.key = objkey_de;
             preSignatureStruct.httpMethod = "GET";
             preSignatureStruct.isHttps = true;
             preSignatureStruct.signDurationSecond = 600;

@@ -312,8 +312,6 @@ namespace printtransfer.http
             tryAdd(_params, "device_system", SystemConfig.getDeviceSystem());
             tryAdd(_params, "device_platform", SystemConfig.getDevicePlatform());
 
-            tryAdd(_params, "device_platform", SystemConfig.getDevicePlatform());
-
 
             String paramStr = "";
             foreach (KeyValuePair<string, string> p in _params)
